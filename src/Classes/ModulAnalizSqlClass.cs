@@ -1,3 +1,4 @@
+using Bribevia.ModulAnalizSql.Classes.DAL;
 using Bribevia.ModulAnalizSql.Forms;
 using System;
 using System.Text;
@@ -37,7 +38,7 @@ namespace Bribevia.ModulAnalizSql.Classes
         /// <param name="hasloSqlAdmin">Hasło do serwera SQL</param>
         /// <param name="nazwaPlikuSkryptu">Pełna ścieżka do pliku ze skryptem SQL</param>
         /// <param name="klucz">Klucz autoryzacji wywołania metody</param>
-        private void WykonajSkryptSqlLogin(string serwer, string baza, string loginSqlAdmin, string hasloSqlAdmin, string nazwaPlikuSkryptu, string klucz)
+        public void WykonajSkryptSqlLogin(string serwer, string baza, string loginSqlAdmin, string hasloSqlAdmin, string nazwaPlikuSkryptu, string klucz)
         {
             // Every failure, including a bad key or an expired trial, ends in a message box and is
             // never rethrown, so the caller gets no exception.
@@ -59,6 +60,16 @@ namespace Bribevia.ModulAnalizSql.Classes
                  // The connection data is shared state, so it must be set before the form is built
                  // and shown.
                  Connections.Baza = baza;
+                 Connections.AdminLogin = loginSqlAdmin;
+                 Connections.AdminHaslo = hasloSqlAdmin;
+
+                 // Z loginem administratora zakładany jest login tylko do odczytu, zanim otworzy się okno.
+                 if (!string.IsNullOrEmpty(loginSqlAdmin))
+                 {
+                     AdminDAL.SprawdzWersjeSql();
+                     AdminDAL.SprawdzCzySysAdmin();
+                     AdminDAL.DodajUzytkownikaReadOnly();
+                 }
 
                  FrmWykonaj f = new FrmWykonaj();
 
