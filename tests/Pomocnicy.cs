@@ -41,6 +41,13 @@ namespace Bribevia.ModulAnalizSql.Tests {
 
     static class Okna {
         /// <summary>
+        /// Pole z treścią okna komunikatu Mono; null dla innych okien.
+        /// </summary>
+        static FieldInfo TrescOknaBledu(Form okno) {
+            return okno.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
+        }
+
+        /// <summary>
         /// Wywołuje pokaz, które otwiera okno modalne; w tym czasie akcja działa raz na pierwszym
         /// otwartym oknie, które potem jest zamykane, a każde okno błędu jest zamykane i jego treść zwracana.
         /// </summary>
@@ -54,7 +61,7 @@ namespace Bribevia.ModulAnalizSql.Tests {
             timerBledow.Interval = timerAkcji.Interval = 100;
             timerBledow.Tick += delegate {
                 foreach (Form okno in Application.OpenForms.Cast<Form>().ToList()) {
-                    FieldInfo tresc = okno.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
+                    FieldInfo tresc = TrescOknaBledu(okno);
                     if (tresc != null) {
                         komunikaty.Add((string)tresc.GetValue(okno));
                         okno.Close();
@@ -63,7 +70,7 @@ namespace Bribevia.ModulAnalizSql.Tests {
             };
             timerAkcji.Tick += delegate {
                 Form okno = Application.OpenForms.Cast<Form>().FirstOrDefault(o => o.Modal);
-                if (okno == null || okno.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance) != null) {
+                if (okno == null || TrescOknaBledu(okno) != null) {
                     return;
                 }
                 timerAkcji.Stop();
