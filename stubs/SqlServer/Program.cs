@@ -137,7 +137,10 @@ class Session
                         if (!LogIn(data, reply)) { Send(reply.Bytes); return; }
                         Send(reply.Bytes);
                         break;
-                    case Batch: Send(RunBatch(Encoding.Unicode.GetString(data, AllHeadersLength(data), data.Length - AllHeadersLength(data)), new(), false)); break;
+                    case Batch:
+                        int headers = AllHeadersLength(data);
+                        Send(RunBatch(Encoding.Unicode.GetString(data, headers, data.Length - headers), new(), false));
+                        break;
                     case Rpc: Send(RunRpc(data)); break;
                     case Attention: Send(new Tokens().Done(0xFD, 0x0020, 0).Bytes); break;
                     default: return;
