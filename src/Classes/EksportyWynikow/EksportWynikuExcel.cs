@@ -71,6 +71,13 @@ namespace Bribevia.ModulAnalizSql.Classes.EksportyWynikow {
         }
 
         /// <summary>
+        /// Column names and cell values are text in the HTML, so &amp;, &lt; and &gt; go in as entities.
+        /// </summary>
+        static string ZakodujHtml(string tekst) {
+            return tekst.Replace("&", "&amp;").Replace("<", "&lt;").Replace(">", "&gt;");
+        }
+
+        /// <summary>
         /// The caller owns the writer, which is not flushed or closed here. The meta tag declares
         /// windows-1250, so the writer should use that encoding for Polish characters to display
         /// correctly.
@@ -118,7 +125,7 @@ namespace Bribevia.ModulAnalizSql.Classes.EksportyWynikow {
 
             string trr = "      <TR>";
             foreach (DataColumn dc in dt.Columns)
-                trr += "<TD class=tyt>" + dc.ColumnName + "</TD>";
+                trr += "<TD class=tyt>" + ZakodujHtml(dc.ColumnName) + "</TD>";
             trr += "</TR>";
             plik.WriteLine(trr);
 
@@ -126,7 +133,7 @@ namespace Bribevia.ModulAnalizSql.Classes.EksportyWynikow {
             foreach (DataRow dr in dt.Rows) {
                 string str = "      <TR>";
                 for (int i = 0; i < dr.ItemArray.Length; i++)
-                    str += "<TD class=" + ZnacznikKolumny + i + ">" + ZwrocWartoscPola(dr, i) + "</TD>";
+                    str += "<TD class=" + ZnacznikKolumny + i + ">" + ZakodujHtml(ZwrocWartoscPola(dr, i)) + "</TD>";
                 str += "</TR>";
                 plik.WriteLine(str);
             }
