@@ -54,6 +54,7 @@ namespace Bribevia.ModulAnalizSql.Tests {
         public void B_AdminDALZakladaLoginTylkoDoOdczytu_SkryptZParametramiZwracaWybraneWiersze() {
             JedenWatek.Wykonaj(() => {
                 Polacz(true);
+                // Drugie zakładanie, gdy login już istnieje, też musi przejść.
                 Polacz(true);
                 SkryptObiekt skrypt = new SkryptObiekt(SkryptObiektTests.PrzykladowySkrypt);
                 List<IKontrolkaParametru> kontrolki = skrypt.ZwrocKontrolkiParametrowWykonania();
