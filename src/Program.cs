@@ -13,8 +13,8 @@ namespace Bribevia.ModulAnalizSql {
             try {
                 // Handlers are attached before anything else runs, so any later failure is shown
                 // in a message box.
-                AppDomain.CurrentDomain.UnhandledException += (CurrentDomain_UnhandledException);
-                Application.ThreadException += (Application_ThreadException);
+                AppDomain.CurrentDomain.UnhandledException += CurrentDomain_UnhandledException;
+                Application.ThreadException += Application_ThreadException;
                 Application.EnableVisualStyles();
                 // This call throws if a window already exists; any failure is ignored so startup
                 // continues.
