@@ -20,7 +20,7 @@ namespace Bribevia.ModulAnalizSql.Classes.EksportyWynikow {
         /// else is text ("@"), so Excel leaves it unconverted.
         /// </summary>
         static string ZwrocDefinicjeStylu(DataColumn col) {
-            Type[] _integerTypes = new Type[]{
+            List<Type> typyCalkowite = new List<Type>{
 				typeof(Byte),
 				typeof(SByte),
 				typeof(Int16),
@@ -29,19 +29,17 @@ namespace Bribevia.ModulAnalizSql.Classes.EksportyWynikow {
 				typeof(UInt16),
 				typeof(UInt32),
 				typeof(UInt64)};
-            List<Type> _intTypes = new List<Type>(_integerTypes);
 
-            Type[] _decimalTypes = new Type[]{
+            List<Type> typyDziesietne = new List<Type>{
 				typeof(Byte),
 				typeof(Decimal),
 				typeof(Double),
 				typeof(Single)};
-            List<Type> _decTypes = new List<Type>(_decimalTypes);
             
-            if (_intTypes.Contains(col.DataType.UnderlyingSystemType)) {
+            if (typyCalkowite.Contains(col.DataType.UnderlyingSystemType)) {
                 return "mso-number-format:0";
             }
-            else if (_decTypes.Contains(col.DataType.UnderlyingSystemType)) {
+            else if (typyDziesietne.Contains(col.DataType.UnderlyingSystemType)) {
                 return "mso-number-format:\"0\\.00#\"";
             }
             else if (col.DataType.UnderlyingSystemType == typeof(DateTime)) {
@@ -60,8 +58,6 @@ namespace Bribevia.ModulAnalizSql.Classes.EksportyWynikow {
         /// empty cells come out blank.
         /// </summary>
         static string ZwrocWartoscPola(DataRow row, int idx) {
-            DataColumn col = row.Table.Columns[idx];
-
             if (row[idx] != null) {
                 return row[idx].ToString();
             }
@@ -123,19 +119,19 @@ namespace Bribevia.ModulAnalizSql.Classes.EksportyWynikow {
             plik.WriteLine("  <body>");
             plik.WriteLine("    <table>");
 
-            string trr = "      <TR>";
+            string wierszNaglowka = "      <TR>";
             foreach (DataColumn dc in dt.Columns)
-                trr += "<TD class=tyt>" + ZakodujHtml(dc.ColumnName) + "</TD>";
-            trr += "</TR>";
-            plik.WriteLine(trr);
+                wierszNaglowka += "<TD class=tyt>" + ZakodujHtml(dc.ColumnName) + "</TD>";
+            wierszNaglowka += "</TR>";
+            plik.WriteLine(wierszNaglowka);
 
             // A table with no rows produces only the header row.
             foreach (DataRow dr in dt.Rows) {
-                string str = "      <TR>";
+                string wiersz = "      <TR>";
                 for (int i = 0; i < dr.ItemArray.Length; i++)
-                    str += "<TD class=" + ZnacznikKolumny + i + ">" + ZakodujHtml(ZwrocWartoscPola(dr, i)) + "</TD>";
-                str += "</TR>";
-                plik.WriteLine(str);
+                    wiersz += "<TD class=" + ZnacznikKolumny + i + ">" + ZakodujHtml(ZwrocWartoscPola(dr, i)) + "</TD>";
+                wiersz += "</TR>";
+                plik.WriteLine(wiersz);
             }
 
             plik.WriteLine("    </table>");
