@@ -41,7 +41,7 @@ namespace Bribevia.ModulAnalizSql.Tests {
         [Fact]
         public void A_SkryptPrzedZalozeniemLoginuTylkoDoOdczytu_KonczySieBledem() {
             JedenWatek.Wykonaj(() => {
-                // Pula połączeń SqlClient pamięta nieudane logowanie; "tcp:" daje temu próbie osobną pulę.
+                // Pula połączeń SqlClient pamięta nieudane logowanie; "tcp:" daje tej próbie osobną pulę.
                 Polacz(false, "tcp:");
                 SkryptObiekt skrypt = new SkryptObiekt(SkryptObiektTests.ZapiszSkrypt("select 1 as Jeden\n"));
 

@@ -16,7 +16,7 @@ namespace Bribevia.ModulAnalizSql.Tests {
         }
 
         [Fact]
-        public void CzytaSekcjeZPiecioma_RodzajamiParametrow() {
+        public void CzytaSekcjeZPieciomaRodzajamiParametrow() {
             SkryptObiekt skrypt = new SkryptObiekt(PrzykladowySkrypt);
 
             Assert.True(skrypt.CzyJestKonfiguracjaSkryptu);
